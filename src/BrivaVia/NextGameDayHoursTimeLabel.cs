@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+namespace BrivaVia
+{
+	public class NextGameDayHoursTimeLabel : MonoBehaviour 
+	{
+		public Text text;
+
+		private NextGameDayChecker_Hours gameDayToShow;
+		private bool done;
+
+		public bool shopRefresh;
+
+		void OnEnable () 
+		{
+			done = false;
+			gameDayToShow = GetGameDayToShow();
+
+			StartCoroutine(RefreshCoroutine());
+		}
+
+		void OnDisable()
+		{
+			done = true;
+		}
+
+		private NextGameDayChecker_Hours GetGameDayToShow()
+		{
+			if (shopRefresh)
+			{
+				return Lantelin.NextTimeChecker.ShopRefresh_Hours;
+			}
+
+			return null;
+		}
+
+		private IEnumerator RefreshCoroutine()
+		{
+			int seconds;
+
+			while (!done)
+			{
+				seconds = gameDayToShow.GetSecondToNextGameDay();
+				text.text = Lantelin.Utils.GetFormattedTime_Hours(seconds);
+
+				yield return new WaitForSeconds(1f);
+			}
+		}
+	}
+}

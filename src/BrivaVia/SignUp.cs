@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BrivaVia
+{
+	public class SignUp : MonoBehaviour
+	{
+		public DailyRewardPath DailyRewardPath;
+	}
+}
