@@ -1,4 +1,4 @@
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

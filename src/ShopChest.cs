@@ -1,8 +1,6 @@
 using System;
-using BrivaVia.CustomData;
-using BrivaVia.Lantelin;
-using BrivaVia.Lantelin.Pooling;
-using BrivaVia.Lantelin.Social;
+using static BrivaVia.CustomData;
+using static BrivaVia.Lantelin;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,7 +46,7 @@ public class ShopChest : MonoBehaviour
         
         saleGO.SetActive(false);
 
-        Server.CustomData.CallActionAfterLoad(CustomDataLoaded);
+        Social.Server.CustomData.CallActionAfterLoad(CustomDataLoaded);
     }
 
     

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using BrivaVia;
-using BrivaVia.Orbitos.Element;
-using BrivaVia.Orbitos.Element.Cards;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Analytics;

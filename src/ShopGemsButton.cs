@@ -1,5 +1,5 @@
 using System;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BrivaVia;
-using BrivaVia.CustomData;
-using BrivaVia.Lantelin;
-using BrivaVia.Lantelin.Pooling;
-using BrivaVia.Lantelin.Social;
+using static BrivaVia.CustomData;
+using static BrivaVia.Lantelin;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
@@ -57,7 +54,7 @@ public class ShopGemsManager : MonoBehaviour
             shopGemsButtons[i].GetComponent<Button>().interactable = false;
         }
 
-        Server.CustomData.CallActionAfterLoad(CustomDataLoaded);
+        Social.Server.CustomData.CallActionAfterLoad(CustomDataLoaded);
 
         StartCoroutine(CheckInAppMerchantInitialization());
     }

@@ -1,7 +1,6 @@
 using System;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 using UnityEngine;
-using NextTimeChecker = BrivaVia.Lantelin.NextTimeChecker;
 
 public class ShopScreen : MonoBehaviour
 {

@@ -14,7 +14,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Analytics;
 using DG.Tweening;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 
 public class ShopStarterPack : MonoBehaviour {
 

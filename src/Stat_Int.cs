@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrivaVia.Lantelin.Saver;
 using System;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -117,29 +116,29 @@ public class Stat_Int : MonoBehaviour {
 	}
 	
 	private void Save(bool overallChanged = false){
-		Lantelin.Save<int>(value_daily, "Stats_" + this.gameObject.name + "_daily");
-		Lantelin.Save<int>(value_overall, "Stats_" + this.gameObject.name + "_overall");
+		BrivaVia.Lantelin.Saver.Lantelin.Save<int>(value_daily, "Stats_" + this.gameObject.name + "_daily");
+		BrivaVia.Lantelin.Saver.Lantelin.Save<int>(value_overall, "Stats_" + this.gameObject.name + "_overall");
 		if(logHistoryDaily){
-			Lantelin.Save<string>(SerializeHistory(historyDaily), "Stats_" + this.gameObject.name + "_historyDaily");
+			BrivaVia.Lantelin.Saver.Lantelin.Save<string>(SerializeHistory(historyDaily), "Stats_" + this.gameObject.name + "_historyDaily");
 		}
 	}
 	
 	private void Load(){
 		{
 			string key = "Stats_" + this.gameObject.name + "_daily";
-			if(Lantelin.Exists(key)){
-				value_daily = Lantelin.Load<int>(key);
+			if(BrivaVia.Lantelin.Saver.Lantelin.Exists(key)){
+				value_daily = BrivaVia.Lantelin.Saver.Lantelin.Load<int>(key);
 			}
 		}{
 			string key = "Stats_" + this.gameObject.name + "_overall";
-			if(Lantelin.Exists(key)){
-				value_overall = Lantelin.Load<int>(key);
+			if(BrivaVia.Lantelin.Saver.Lantelin.Exists(key)){
+				value_overall = BrivaVia.Lantelin.Saver.Lantelin.Load<int>(key);
 			}
 		}
 		if(logHistoryDaily){	
 			string key = "Stats_" + this.gameObject.name + "_historyDaily";
-			if(Lantelin.Exists(key)){
-				historyDaily = DeserializeHistory(Lantelin.Load<string>(key));
+			if(BrivaVia.Lantelin.Saver.Lantelin.Exists(key)){
+				historyDaily = DeserializeHistory(BrivaVia.Lantelin.Saver.Lantelin.Load<string>(key));
 			}
 		}
 	}

@@ -7,7 +7,7 @@
  */
 using UnityEngine;
 using System.Collections;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 
 public class TutorialSceneManagerMM : MonoBehaviour {
 	/// <summary>

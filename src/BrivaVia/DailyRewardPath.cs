@@ -81,7 +81,8 @@ namespace BrivaVia
 
 		private void Save()
 		{
-			Debug.LogError("Method not implemented!");
+			Lantelin.Saver.Lantelin.Save<int>(CurrentReward, "DailyRewardPath.currentReward");
+			Lantelin.Saver.Lantelin.Save<int>(lastRewardClaimed, "DailyRewardPath.lastRewardClaimed");
 		}
 	}
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using BrivaVia.Lantelin;
-using BrivaVia.Lantelin.Saver;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,0 +1,6 @@
+public enum EaserEase {
+	QuadIn,
+	QuadOut,
+	EaseOutQuad,
+	EaseOutCirc
+}

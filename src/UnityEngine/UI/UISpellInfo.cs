@@ -1,0 +1,9 @@
+using System;
+
+namespace UnityEngine.UI {
+[Serializable]
+public class UISpellInfo
+{
+	public int ID;
+}
+}
