@@ -14,9 +14,8 @@ public static partial class MainMenuScene
 		GameObject quests = Make("Quests", canvas);
 		foreach (QuestDefinition quest in GameData.Quests)
 		{
-			QuestDefinition questToStart = quest;
 			Button button = MakeButton("Quest" + quest.questNumber + "Button", quests, "Quest " + quest.questNumber + ": " + quest.name,
-				() => Player.Adventure.StartQuest(questToStart));
+				() => Player.Adventure.StartQuest(quest));
 			Demo_LoadScene loader = button.gameObject.AddComponent<Demo_LoadScene>();
 			loader.scene = "Battle";
 			button.onClick.AddListener(loader.LoadScene);
