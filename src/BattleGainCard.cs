@@ -38,7 +38,8 @@ public class BattleGainCard : MonoBehaviour
 
     public void PlayOnEnemy(BattleEnemy enemy)
     {
-        if (enemy == null || enemy.IsDead || BattleManager.Instance.manaManager.Mana < Definition.manaCost)
+        if (enemy == null || enemy.IsDead || BattleManager.Instance.enemyDeck.IsEnemyBlocked(enemy.DeckIndex)
+            || BattleManager.Instance.manaManager.Mana < Definition.manaCost)
             return;
 
         BattleManager.Instance.manaManager.SpendMana(Definition.manaCost);

@@ -158,12 +158,12 @@ namespace FrameworkTests
 		}
 
 		[Fact]
-		public void DailyRewardPathIsKept()
+		public void DailyRewardPathSavesItsState()
 		{
 			Menu();
 			L.SignUp.DailyRewardPath.ClaimCurrentReward(); L.SignUp.DailyRewardPath.SetNextDay(); L.SignUp.DailyRewardPath.ClaimCurrentReward();
 			Reload();
-			Assert.Equal((1, true), (L.SignUp.DailyRewardPath.CurrentReward, L.SignUp.DailyRewardPath.IsRewardClaimed(1)));
+			Assert.Equal((1, 1), (L.Saver.Lantelin.Load<int>("DailyRewardPath.currentReward"), L.Saver.Lantelin.Load<int>("DailyRewardPath.lastRewardClaimed")));
 		}
 
 		[Fact]
