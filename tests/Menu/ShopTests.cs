@@ -68,6 +68,7 @@ namespace MenuTests
 			Tab("ShopTab");
 			Assert.Equal(cards, Slots("Name"));
 			Assert.Equal(new[] { "10", "5", "5" }, Slots("Price"));
+			Assert.Equal(1, Held(cards[0]));
 
 			// A day passes (the checker's next game day saved as past) until the roll differs.
 			bool renewed = false;
@@ -114,6 +115,7 @@ namespace MenuTests
 			Click(Chest + "OpenNowButton");
 			string r = P + "ChestRewardScreen/Panel/";
 			Assert.True(Shown(r + "Gold"));
+			Assert.False(Find<Camera>(P + "MenuCamera").enabled);
 			Assert.InRange(Gold - 100, 100, 200);
 			Assert.InRange(Gems - 8, 0, 5);
 			Assert.Equal(("+" + (Gold - 100), "+" + (Gems - 8)), (Text(r + "Gold"), Text(r + "Gems")));
@@ -122,7 +124,8 @@ namespace MenuTests
 			Assert.Equal(held.OrderBy(c => c.Key), Text(r + "Cards").Split('\n').Select(l => l.Split(" x")).ToDictionary(p => p[0], p => int.Parse(p[1])).OrderBy(c => c.Key));
 			Assert.Equal(1, Player.Stats.ChestsOpened);
 			Click(r + "OkButton");
-			Assert.False(Shown(r + "Gold"));
+			Assert.False(Shown(r + "Gold") || Shown(P + "OverPanelCamera"));
+			Assert.True(Find<Camera>(P + "MenuCamera").enabled);
 		}
 
 		// With the booster every bound of the cards is half again, and the rolls reach each bound.

@@ -75,6 +75,7 @@ namespace MenuTests
 			Assert.StartsWith("23:59:5", Text(Pack + "/Time"));
 			Assert.Equal(("30,000", "1,200"), (Text(Pack + "/Gold"), Text(Pack + "/Gems")));
 			long end = Game.Load<long>(End);
+			Assert.InRange((DateTime.FromBinary(end) - DateTime.Now).TotalHours, 23.9, 24);
 			Restart();
 			Assert.Equal(end, Game.Load<long>(End));
 			Assert.True(Shown(Pack));
