@@ -38,7 +38,7 @@ public class BattleGainCard : MonoBehaviour
 
     public void PlayOnEnemy(BattleEnemy enemy)
     {
-        if (enemy == null || enemy.IsDead || BattleManager.Instance.enemyDeck.IsEnemyBlocked(enemy.DeckIndex)
+        if (enemy.IsDead || BattleManager.Instance.enemyDeck.IsEnemyBlocked(enemy.DeckIndex)
             || BattleManager.Instance.manaManager.Mana < Definition.manaCost)
             return;
 

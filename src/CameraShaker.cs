@@ -7,8 +7,6 @@ public class CameraShaker : MonoBehaviour
     public float bigShakeDuration = 0.4f;
 
     private Vector3 startPosition;
-    private float amount;
-    private float duration;
     private float remaining;
 
     private void Start()
@@ -19,14 +17,7 @@ public class CameraShaker : MonoBehaviour
 
     public void Shake_Big()
     {
-        Shake(bigShakeAmount, bigShakeDuration);
-    }
-
-    private void Shake(float amount, float duration)
-    {
-        this.amount = amount;
-        this.duration = duration;
-        remaining = duration;
+        remaining = bigShakeDuration;
         enabled = true;
     }
 
@@ -34,7 +25,7 @@ public class CameraShaker : MonoBehaviour
     {
         remaining -= Services.GameTime.tpf;
         if (remaining > 0f){
-            Vector2 offset = Random.insideUnitCircle * amount * remaining / duration;
+            Vector2 offset = Random.insideUnitCircle * bigShakeAmount * remaining / bigShakeDuration;
             cameraTransform.localPosition = startPosition + new Vector3(offset.x, offset.y, 0f);
         }else{
             cameraTransform.localPosition = startPosition;

@@ -19,10 +19,7 @@ public class CardFactory : MonoBehaviour
 
     public BattleEnemy CreateBattleEnemy(Transform holder)
     {
-        BattleEnemy battleEnemy = (BattleEnemy)Instantiate(battleEnemyPrefab);
-        battleEnemy.transform.SetParent(holder, false);
-        battleEnemy.transform.localPosition = Vector3.zero;
-        return battleEnemy;
+        return Instantiate(battleEnemyPrefab, holder);
     }
 
     public void DestroyBattleEnemy(BattleEnemy battleEnemy)

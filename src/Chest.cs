@@ -10,18 +10,17 @@ using static BrivaVia.Lantelin;
 public class Chest
 {
 	public ChestSizeDefinition SizeDefinition { get; private set; }
-	public ChestQuesticity Questicity { get; private set; }
-	public int QuestNumber { get; private set; }
 
 	public int Gold { get; private set; }
 	public int Gems { get; private set; }
 	public Dictionary<GainCardDefinition, int> Cards { get; private set; }
 
-	public Chest(ChestSizeDefinition sizeDefinition, ChestQuesticity questicity, int questNumber)
+	private ChestQuesticity questicity;
+
+	public Chest(ChestSizeDefinition sizeDefinition, ChestQuesticity questicity)
 	{
 		SizeDefinition = sizeDefinition;
-		Questicity = questicity;
-		QuestNumber = questNumber;
+		this.questicity = questicity;
 		Cards = new Dictionary<GainCardDefinition, int>();
 	}
 
@@ -30,7 +29,7 @@ public class Chest
 		float boost = Player.Profile.ChestBoosterBought ? 1.5f : 1;
 		int numberOfCards = Random.Range(Mathf.RoundToInt(SizeDefinition.numberOfCardsMin * boost), Mathf.RoundToInt(SizeDefinition.numberOfCardsMax * boost) + 1);
 		for (int i = 0; i < numberOfCards; i++){
-			var card = Questicity.GetRandomAvailableCard();
+			var card = questicity.GetRandomAvailableCard();
 			Cards[card] = (Cards.ContainsKey(card) ? Cards[card] : 0) + 1;
 			Player.Cards.AddCardToCollection(card.id, 1, false);
 		}

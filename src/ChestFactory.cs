@@ -31,9 +31,8 @@ public class ChestFactory : MonoBehaviour
 	{
 		foreach (var size in chestSizes){
 			if (size.id == chestSizeId)
-				return new Chest(size, questicityManager.GetChestQuesticityByQuestNumber(questNumber), questNumber);
+				return new Chest(size, questicityManager.GetChestQuesticityByQuestNumber(questNumber));
 		}
-		Debug.LogError("Unknown chest size id: " + chestSizeId);
 		return null;
 	}
 }

@@ -31,9 +31,6 @@ public class ImmortalUI : MonoBehaviour
 	{
 		get
 		{
-			if (Instance == null)
-				return null;
-
 			return Instance.encounterCardDescription;
 		}
 	}

@@ -11,7 +11,6 @@ public class InAppMerchant : MonoBehaviour, IStoreListener
 {
 	public const string StarterPack = "starter_pack";
 	public const string ChestBooster = "chest_booster";
-	public const string MagicChest = "chest_magic";
 	public const string Gems_500 = "gems_500";
 	public const string Gems_1200 = "gems_1200";
 	public const string Gems_2500_Decoy = "gems_2500_decoy";
@@ -19,15 +18,12 @@ public class InAppMerchant : MonoBehaviour, IStoreListener
 	public const string Gems_6500 = "gems_6500";
 	public const string Gems_14000 = "gems_14000";
 
-	private const int MagicChestSizeID = 3;
-
 	public event Action StarterPackBoughtEvent;
 	public event Action ChestBoosterBoughtEvent;
 	public event Action<int> ChestBoughtEvent;
 	public event Action<int> GemsBoughtEvent;
 
 	private IStoreController storeController;
-	private IExtensionProvider storeExtensionProvider;
 
 	private static InAppMerchant instance = null;
 
@@ -50,51 +46,32 @@ public class InAppMerchant : MonoBehaviour, IStoreListener
 
 	void Start()
 	{
-		if (!IsInitialized())
-		{
-			var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
-			builder.AddProduct(StarterPack, ProductType.Consumable);
-			builder.AddProduct(ChestBooster, ProductType.NonConsumable);
-			builder.AddProduct(MagicChest, ProductType.Consumable);
-			builder.AddProduct(Gems_500, ProductType.Consumable);
-			builder.AddProduct(Gems_1200, ProductType.Consumable);
-			builder.AddProduct(Gems_2500_Decoy, ProductType.Consumable);
-			builder.AddProduct(Gems_2500, ProductType.Consumable);
-			builder.AddProduct(Gems_6500, ProductType.Consumable);
-			builder.AddProduct(Gems_14000, ProductType.Consumable);
-			UnityPurchasing.Initialize(this, builder);
-		}
+		var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+		builder.AddProduct(StarterPack, ProductType.Consumable);
+		builder.AddProduct(ChestBooster, ProductType.NonConsumable);
+		builder.AddProduct(Gems_500, ProductType.Consumable);
+		builder.AddProduct(Gems_1200, ProductType.Consumable);
+		builder.AddProduct(Gems_2500_Decoy, ProductType.Consumable);
+		builder.AddProduct(Gems_2500, ProductType.Consumable);
+		builder.AddProduct(Gems_6500, ProductType.Consumable);
+		builder.AddProduct(Gems_14000, ProductType.Consumable);
+		UnityPurchasing.Initialize(this, builder);
 	}
 
 	public bool IsInitialized()
 	{
-		return storeController != null && storeExtensionProvider != null;
+		return storeController != null;
 	}
 
+	// The shop's buttons call this only once IsInitialized is true.
 	public void BuyProductID(string productId)
 	{
-		if (!IsInitialized())
-		{
-			Debug.Log("BuyProductID FAIL. Not initialized.");
-			return;
-		}
-
-		Product product = storeController.products.WithID(productId);
-		if (product != null && product.availableToPurchase)
-		{
-			Debug.Log("Purchasing product: " + product.definition.id);
-			storeController.InitiatePurchase(product);
-		}
-		else
-		{
-			Debug.Log("BuyProductID FAIL. Product " + productId + " is not found or not available for purchase.");
-		}
+		storeController.InitiatePurchase(productId);
 	}
 
 	public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
 	{
 		storeController = controller;
-		storeExtensionProvider = extensions;
 	}
 
 	public void OnInitializeFailed(InitializationFailureReason error)
@@ -111,9 +88,6 @@ public class InAppMerchant : MonoBehaviour, IStoreListener
 				break;
 			case ChestBooster:
 				if (ChestBoosterBoughtEvent != null) ChestBoosterBoughtEvent();
-				break;
-			case MagicChest:
-				if (ChestBoughtEvent != null) ChestBoughtEvent(MagicChestSizeID);
 				break;
 			case Gems_500:
 				GemsBought(500);

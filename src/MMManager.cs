@@ -26,18 +26,13 @@ public class MMManager : MonoBehaviour {
 	IEnumerator RaiseQuestEndEvents () {
 		yield return null;
 
-		if (Player.Adventure == null || Player.Adventure.End == Adventure.END.NONE) {
-			yield break;
-		}
-
-		int questNumber = Player.Adventure.Quest.questNumber;
 		Adventure.END end = Player.Adventure.End;
 		Player.Adventure.End = Adventure.END.NONE;
 
 		if (end == Adventure.END.DIED && PlayerJustDiedOnQuestEvent != null) {
-			PlayerJustDiedOnQuestEvent (questNumber);
+			PlayerJustDiedOnQuestEvent (Player.Adventure.Quest.questNumber);
 		} else if (end == Adventure.END.FINISHED && PlayerFinishedQuestEvent != null) {
-			PlayerFinishedQuestEvent (questNumber);
+			PlayerFinishedQuestEvent (Player.Adventure.Quest.questNumber);
 		}
 	}
 

@@ -49,9 +49,6 @@ public class OverPanels : MonoBehaviour
 	{
 		get
 		{
-			if (Instance == null)
-				return null;
-
 			return Instance.shopBuyCardPanel;
 		}
 	}
@@ -60,9 +57,6 @@ public class OverPanels : MonoBehaviour
 	{
 		get
 		{
-			if (Instance == null)
-				return null;
-
 			return Instance.shopGoldPanel;
 		}
 	}
@@ -71,9 +65,6 @@ public class OverPanels : MonoBehaviour
 	{
 		get
 		{
-			if (Instance == null)
-				return null;
-
 			return Instance.chestRewardScreen;
 		}
 	}

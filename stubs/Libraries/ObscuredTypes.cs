@@ -1,6 +1,6 @@
 // Stand-in for the Anti-Cheat Toolkit's CodeStage.AntiCheat.ObscuredTypes: ObscuredInt, ObscuredFloat and
-// ObscuredBool hold plain values (implicit conversions both ways, ToString of the value); ObscuredPrefs keeps
-// plain values in PlayerPrefs. Nothing is encrypted and nothing is decoded.
+// ObscuredBool hold plain values (implicit conversions both ways, ToString of the value);
+// ObscuredPrefs keeps plain values in PlayerPrefs. Nothing is encrypted and nothing is decoded.
 using System;
 using System.Globalization;
 using UnityEngine;

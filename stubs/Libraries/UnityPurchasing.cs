@@ -36,30 +36,22 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new ProductDefinition(id, type));
+			products.Add(new ProductDefinition(id));
 			return this;
 		}
 	}
 
 	public class ProductDefinition
 	{
-		public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+		public ProductDefinition(string id) { this.id = id; }
 		public string id { get; private set; }
 		public string storeSpecificId { get { return id; } }
-		public ProductType type { get; private set; }
 	}
 
 	public class Product
 	{
 		internal Product(ProductDefinition definition) { this.definition = definition; }
 		public ProductDefinition definition { get; private set; }
-		public bool availableToPurchase { get { return true; } }
-	}
-
-	public class ProductCollection
-	{
-		internal List<Product> all = new List<Product>();
-		public Product WithID(string id) { return all.Find(p => p.definition.id == id); }
 	}
 
 	public class PurchaseEventArgs
@@ -72,8 +64,6 @@ namespace UnityEngine.Purchasing
 
 	public interface IStoreController
 	{
-		ProductCollection products { get; }
-		void InitiatePurchase(Product product);
 		void InitiatePurchase(string productId);
 	}
 
@@ -91,29 +81,23 @@ namespace UnityEngine.Purchasing
 		{
 			StandInStore store = new StandInStore(listener);
 			foreach (ProductDefinition definition in builder.products)
-				store.products.all.Add(new Product(definition));
+				store.products.Add(new Product(definition));
 			listener.OnInitialized(store, store);
 		}
 
 		private class StandInStore : IStoreController, IExtensionProvider
 		{
 			private IStoreListener listener;
+			internal List<Product> products = new List<Product>();
 
 			public StandInStore(IStoreListener listener)
 			{
 				this.listener = listener;
-				products = new ProductCollection();
 			}
-
-			public ProductCollection products { get; private set; }
 
 			public void InitiatePurchase(string productId)
 			{
-				InitiatePurchase(products.WithID(productId));
-			}
-
-			public void InitiatePurchase(Product product)
-			{
+				Product product = products.Find(p => p.definition.id == productId);
 				if (UnityStandIn.StoreHook.Store != null && UnityStandIn.StoreHook.Store.Pay(product))
 					listener.ProcessPurchase(new PurchaseEventArgs(product));
 				else

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
 	{
 		[NonSerialized] internal List<Delegate> m_Calls = new List<Delegate>();
 
-		public void RemoveAllListeners() { m_Calls.Clear(); }
-
 		// A copy of this event (same type) whose listeners have their targets passed through
 		// remapTarget; a listener whose target maps to a different object is rebound to it.
 		internal UnityEventBase Clone(Func<object, object> remapTarget)
@@ -28,7 +26,7 @@ namespace UnityEngine.Events
 			return copy;
 		}
 
-		// The listeners as they are when Invoke starts, so listeners may add or remove others.
+		// The listeners as they are when Invoke starts, so listeners may add others.
 		internal Delegate[] Calls() { return m_Calls.ToArray(); }
 	}
 
@@ -36,7 +34,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
 
 		public void Invoke()
 		{
@@ -49,7 +46,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
 
 		public void Invoke(T0 arg0)
 		{
@@ -62,7 +58,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0, T1> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0, T1> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { m_Calls.Remove(call); }
 
 		public void Invoke(T0 arg0, T1 arg1)
 		{

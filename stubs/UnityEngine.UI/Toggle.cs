@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.UI.Toggle: an on/off control. Changing isOn raises onValueChanged.
 // While active it belongs to its group (registered in OnEnable, unregistered in OnDisable): turning
-// it on switches the group's other toggles off, and a group without allowSwitchOff keeps its last
-// toggle on.
+// it on switches the group's other toggles off, and the group keeps its last toggle on (no group
+// here allows switching off).
 using System;
 using UnityEngine.Events;
 
@@ -37,7 +37,7 @@ namespace UnityEngine.UI
 				if (m_IsOn == value)
 					return;
 				bool grouped = m_Group != null && isActiveAndEnabled;
-				if (!value && grouped && !m_Group.allowSwitchOff && !m_Group.AnyOtherToggleOn(this))
+				if (!value && grouped && !m_Group.AnyOtherToggleOn(this))
 					return;
 				m_IsOn = value;
 				if (m_IsOn && grouped)

@@ -1,16 +1,12 @@
 // Stand-in for Unity's UnityEngine.UI.ToggleGroup: the toggles registered with it are exclusive;
-// when one turns on, the others turn off. allowSwitchOff lets the last one be turned off.
+// when one turns on, the others turn off.
 using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
 	public class ToggleGroup : MonoBehaviour
 	{
-		[SerializeField] bool m_AllowSwitchOff;
-
 		List<Toggle> m_Toggles = new List<Toggle>();
-
-		public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
 
 		public void RegisterToggle(Toggle toggle)
 		{

@@ -106,15 +106,7 @@ namespace UnityEngine
 			return rect;
 		}
 
-		public T GetComponent<T>()
-		{
-			foreach (Component c in components)
-			{
-				if (c is T found)
-					return found;
-			}
-			return default(T);
-		}
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
 		internal Component GetComponent(Type type)
 		{
@@ -124,12 +116,6 @@ namespace UnityEngine
 					return c;
 			}
 			return null;
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			T[] found = GetComponentsInChildren<T>(includeInactive);
-			return found.Length > 0 ? found[0] : default(T);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -152,27 +138,23 @@ namespace UnityEngine
 				child.gameObject.CollectInChildren(found, includeInactive);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+			if (!Engine.Send(this, methodName) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)
+			if (!Broadcast(methodName) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
-		bool Broadcast(string methodName, object value)
+		bool Broadcast(string methodName)
 		{
-			bool received = Engine.Send(this, methodName, value);
+			bool received = Engine.Send(this, methodName);
 			foreach (Transform child in transformValue.children.ToArray())
-				received |= child.gameObject.Broadcast(methodName, value);
+				received |= child.gameObject.Broadcast(methodName);
 			return received;
 		}
 	}

@@ -37,21 +37,5 @@ namespace UnityEngine
 			}
 			return StartCoroutine((IEnumerator)method.Invoke(this, null));
 		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-				routine.stopped = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 }

@@ -8,9 +8,6 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int lastInstanceID;
-
-		readonly int instanceID = ++lastInstanceID;
 		string objectName = "";
 		internal bool destroyed;
 
@@ -26,13 +23,9 @@ namespace UnityEngine
 			}
 		}
 
-		public int GetInstanceID() { return instanceID; }
-
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
 		public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
 
-		public override int GetHashCode() { return instanceID; }
+		public override int GetHashCode() { return base.GetHashCode(); }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 
@@ -48,12 +41,8 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Instantiate(original, parent); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
 
 		public static void Destroy(Object obj, float t = 0f)
 		{

@@ -49,24 +49,12 @@ namespace UnityEngine
 			return Prefs.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
 		}
 
-		public static void DeleteKey(string key)
-		{
-			if (Remove(key))
-				Save();
-		}
-
 		// A key holds one value of one type.
-		static bool Remove(string key)
+		static void Remove(string key)
 		{
-			return Prefs.ints.Remove(key) | store.floats.Remove(key) | store.strings.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Prefs.ints.Clear();
-			store.floats.Clear();
-			store.strings.Clear();
-			Save();
+			Prefs.ints.Remove(key);
+			store.floats.Remove(key);
+			store.strings.Remove(key);
 		}
 
 		public static void Save()

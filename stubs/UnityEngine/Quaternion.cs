@@ -21,8 +21,6 @@ namespace UnityEngine
 			return qy * qx * qz;
 		}
 
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
 		static Quaternion Axis(float degrees, float ax, float ay, float az)
 		{
 			double half = degrees * Math.PI / 360.0;

@@ -1,13 +1,9 @@
-// Stand-in for Unity's UnityEngine.Rect: a rectangle given by its corner and size.
+// Stand-in for Unity's UnityEngine.Rect: a rectangle given by its corner and size, as Sprite.Create
+// takes it; nothing reads it back, so its values are not kept.
 namespace UnityEngine
 {
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect(float x, float y, float width, float height) { }
 	}
 }

@@ -1,14 +1,12 @@
 // Stand-in for Unity's UnityEngine.Transform: the object's place in the hierarchy (parent,
 // SetParent) and its local position, rotation and scale. Kept plain: a world position is the sum of
 // the local positions up the parents (parents' rotation and scale do not move their children).
-// `foreach (Transform child in transform)` goes over the children.
-using System.Collections;
 using System.Collections.Generic;
 using UnityStandIn;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -18,8 +16,6 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent { get { return parentValue; } }
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position
 		{
@@ -49,7 +45,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
-			Quaternion q = Quaternion.Euler(eulers);
+			Quaternion q = Quaternion.Euler(eulers.x, eulers.y, eulers.z);
 			localRotation = relativeTo == Space.Self ? localRotation * q : q * localRotation;
 		}
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.WWW: downloads a URL in the background, http(s) with HttpClient,
 // file:// from disk. A coroutine that yields it resumes once isDone. text is the body as UTF-8 ("" on
-// error), error the failure (null when it worked), texture a Texture2D sized from the PNG header.
+// error), texture a Texture2D sized from the PNG header.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -30,8 +30,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return download.IsCompleted; } }
-
-		public string error { get { return download.IsFaulted ? download.Exception.GetBaseException().Message : null; } }
 
 		byte[] bytes { get { return isDone && !download.IsFaulted ? download.Result : null; } }
 

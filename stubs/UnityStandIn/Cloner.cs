@@ -95,21 +95,7 @@ namespace UnityStandIn
 			}
 		}
 
-		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Instantiate(original, null, clone =>
-			{
-				clone.transform.position = position;
-				clone.transform.localRotation = rotation;
-			});
-		}
-
 		internal static Object Instantiate(Object original, Transform parent)
-		{
-			return Instantiate(original, parent, null);
-		}
-
-		static Object Instantiate(Object original, Transform parent, Action<GameObject> place)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
@@ -132,7 +118,6 @@ namespace UnityStandIn
 				}
 				if (parent != null)
 					clone.transform.SetParent(parent, false);
-				place?.Invoke(clone);
 			}
 			finally
 			{

@@ -28,7 +28,8 @@ namespace UnityStandIn
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		// A method the engine calls by name: private ones too, in base classes too; null if none.
+		// A method the engine calls by name (no parameters): private ones too, in base classes too;
+		// null if none.
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
 			if (methods.TryGetValue((type, name), out MethodInfo found))
@@ -37,7 +38,7 @@ namespace UnityStandIn
 			{
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (m.Name == name && m.GetParameters().Length <= 1)
+					if (m.Name == name && m.GetParameters().Length == 0)
 					{
 						found = m;
 						break;
@@ -49,14 +50,14 @@ namespace UnityStandIn
 		}
 
 		// Calls the named method if the behaviour has one; an exception in it is logged.
-		internal static bool Call(MonoBehaviour b, string name, object arg = null)
+		internal static bool Call(MonoBehaviour b, string name)
 		{
 			MethodInfo m = FindMethod(b.GetType(), name);
 			if (m == null)
 				return false;
 			try
 			{
-				object result = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+				object result = m.Invoke(b, null);
 				if (name == "Start" && result is System.Collections.IEnumerator routine)
 					b.StartCoroutine(routine);
 			}
@@ -93,11 +94,8 @@ namespace UnityStandIn
 				return;
 			if (!b.gameObject.activeInHierarchy)
 				StopCoroutines(b);
-			if (b.onEnableCalled && !b.isActiveAndEnabled)
-			{
-				b.onEnableCalled = false;
-				Call(b, "OnDisable");
-			}
+			if (!b.isActiveAndEnabled)
+				Disable(b);
 			if (!b.awakeCalled && b.gameObject.activeInHierarchy)
 			{
 				b.awakeCalled = true;
@@ -120,7 +118,7 @@ namespace UnityStandIn
 		}
 
 		// Sends a message to the MonoBehaviours of an active object; true if one had the method.
-		internal static bool Send(GameObject go, string name, object arg)
+		internal static bool Send(GameObject go, string name)
 		{
 			if (!go.activeInHierarchy || go.InPrefab)
 				return false;
@@ -128,7 +126,7 @@ namespace UnityStandIn
 			foreach (Component c in go.components.ToArray())
 			{
 				if (c is MonoBehaviour b && !b.destroyed)
-					received |= Call(b, name, arg);
+					received |= Call(b, name);
 			}
 			return received;
 		}

@@ -37,6 +37,21 @@ namespace BattleTests
 			Assert.Equal("" + (6 - played.manaCost), Text("Canvas/Mana/ManaIcon/Text"));
 		}
 
+		// Bless and curse show on the avatar's icons while they last, with a popup for a positive change only.
+		[Fact]
+		public void BlessAndCurseShowOnTheAvatarsIcons()
+		{
+			Fight("....G...");
+			Player.AdventureAvatar.SetBless(4, 3);
+			Player.AdventureAvatar.SetCurse(2, 5);
+			Assert.Equal(("4", "(3)", "+4", "-2", "(5)", "-2"), (Text("Canvas/Avatar/AvatarBlessIcon/Icon/Heal"), Text("Canvas/Avatar/AvatarBlessIcon/Icon/Duration"),
+				Text("Canvas/Avatar/AvatarBlessIcon/InfoLabel"), Text("Canvas/Avatar/AvatarCurseIcon/Icon/Damage"), Text("Canvas/Avatar/AvatarCurseIcon/Icon/Duration"), Text("Canvas/Avatar/AvatarCurseIcon/InfoLabel")));
+			Host.Find("Canvas/Avatar/AvatarCurseIcon/InfoLabel").SetActive(false);
+			Player.AdventureAvatar.SetBless(0, 0);
+			Player.AdventureAvatar.SetCurse(0, 0);
+			Assert.Equal((false, false, false), (Host.Find("Canvas/Avatar/AvatarBlessIcon/Icon").activeSelf, Host.Find("Canvas/Avatar/AvatarCurseIcon/Icon").activeSelf, Host.Find("Canvas/Avatar/AvatarCurseIcon/InfoLabel").activeSelf));
+		}
+
 		// Refused: a back-row enemy with a front-row one before it, a dead enemy, too little mana.
 		[Theory, InlineData(1, ""), InlineData(4, "dead"), InlineData(4, "mana")]
 		public void ACardIsRefused(int slot, string why)
