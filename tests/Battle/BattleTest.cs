@@ -14,14 +14,12 @@ namespace BattleTests
 	{
 		readonly List<string> errors = new List<string>();
 
-		protected BattleTest() { Clocks(); Scenes.RegisterAll(); Application.logMessageReceived += Log; }
+		protected BattleTest() { Scenes.RegisterAll(); Application.logMessageReceived += Log; }
 
 		// Fails the test if a game callback threw or logged an error.
-		public override void Dispose() { Application.logMessageReceived -= Log; base.Dispose(); Clocks(); Assert.Empty(errors); }
+		public override void Dispose() { Application.logMessageReceived -= Log; base.Dispose(); Assert.Empty(errors); }
 
 		void Log(string m, string s, LogType t) { if (t == LogType.Exception || t == LogType.Error) errors.Add(m); }
-
-		static void Clocks() { foreach (Services.Clock c in new[] { Services.BattleTime, Services.GameTime }) { c.Pause = false; c.Speed = 1f; } }
 
 		// Starts a quest over the pack on Player.Adventure as a quest button does, loads Battle, runs `dealt` once
 		// the enemies are dealt, and steps on to the frame the battle starts (the enemies' first decisions).

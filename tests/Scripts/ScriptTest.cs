@@ -8,8 +8,6 @@ namespace ScriptTests
 {
 	public abstract class ScriptTest : EngineTest
 	{
-		protected ScriptTest() { Services.GameTime.Pause = false; Services.GameTime.Speed = 1f; }
-
 		protected static T Make<T>(string name = "o", Transform parent = null) where T : Component
 		{
 			GameObject go = new GameObject(name);
