@@ -1,8 +1,9 @@
 // The "Battle" scene, built in code as the game's scene holds it: the Lantelin object, the Player
-// (when none is kept from an earlier scene), BattleManager and the managers it points at, the enemy
-// deck with its eight card holders, the card factory with its battle-enemy prefab, the gain cards
-// in hand, mana, projectiles, pooled particles and labels, the enemy description over panel, and
-// the avatar's UI (blank placeholder art, silent clips).
+// (when none is kept from an earlier scene), the ApplicationKiller as in MainMenu, BattleManager and
+// the managers it points at, the enemy deck with its eight card holders, the card factory with its
+// battle-enemy prefab, the gain cards in hand, mana, projectiles, pooled particles and labels, the
+// enemy description over panel, and the avatar's UI (blank placeholder art, silent clips).
+using Apex.AI;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -13,6 +14,9 @@ public static partial class Scenes
 	static partial void RegisterMore()
 	{
 		Host.RegisterScene("Battle", BattleScene.Build);
+		// The editor's AI assets: the game's enemy AIs under their ids.
+		AIManager.Register(AINameMap.EnemyScanner, EnemyScannerAI.Execute);
+		AIManager.Register(AINameMap.EnemyAI, EnemyDecisionAI.Execute);
 	}
 }
 
@@ -33,6 +37,7 @@ public static class BattleScene
 		MainMenuScene.BuildLantelinObject();
 		MakePlayerIfNone();
 		MakePrefabs();
+		Make("ApplicationKiller", null, typeof(GUIText), typeof(ApplicationKiller));
 
 		// The pools the mini labels take from by id.
 		FastPoolManager.GetPool(CritMiniLabel.poolID, critMiniLabelPrefab.gameObject, true);
@@ -303,12 +308,5 @@ public static class BattleScene
 	static AudioClip[] Clips(string name)
 	{
 		return new AudioClip[] { AudioClip.Create(name + "1", 1, 1, 44100, false), AudioClip.Create(name + "2", 1, 1, 44100, false) };
-	}
-
-	static Sprite Blank(string name)
-	{
-		Sprite sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), new Vector2(0.5f, 0.5f));
-		sprite.name = name;
-		return sprite;
 	}
 }

@@ -1,7 +1,9 @@
 // The game's data assets in their plainest form, made in code (the stand-in for the asset files):
-// the enemies (between them every ability), the enemy packs, the gain cards the avatar holds, and
-// the quests, each going to a final encounter that fights a pack. Made once, on first use.
+// the enemies (between them every ability), the enemy packs, the gain cards the avatar holds (between
+// them every effect), and the quests, each going to a final encounter that fights a pack. Made once,
+// on first use.
 using UnityEngine;
+using static Scenes;
 
 public static class GameData
 {
@@ -42,18 +44,47 @@ public static class GameData
 		GoblinCamp = Pack(null, Shaman, Warlord, null, Goblin, Goblin, Goblin, null);
 		SpiderCave = Pack(null, FireImp, SpiderQueen, null, null, Goblin, Spiderling, null);
 
-		GainCards = new GainCardDefinition[] {
-			GainCard(1, "Strike", 1, 3),
-			GainCard(2, "Jab", 1, 2),
-			GainCard(3, "Slash", 2, 6),
-			GainCard(4, "Lunge", 2, 5),
-			GainCard(5, "Cleave", 3, 9),
-			GainCard(6, "Smite", 3, 8),
-		};
+		// Between them the cards carry every effect a card can put on an enemy.
+		GainCardDefinition strike = GainCard(1, "Strike", 1, 3);
+		strike.critChance = 0.25f;
+
+		GainCardDefinition jab = GainCard(2, "Jab", 1, 2);
+		jab.stunDuration = 2f;
+		jab.stunImage = Blank("Stun");
+
+		GainCardDefinition slash = GainCard(3, "Slash", 2, 3);
+		slash.dotStackable = true;
+		slash.dotDamagePerTick = 1;
+		slash.dotTickDuration = 1f;
+		slash.dotDuration = 3f;
+		slash.dotImage = Blank("Bleed");
+
+		GainCardDefinition lunge = GainCard(4, "Lunge", 2, 3);
+		lunge.slowSpeedMultiplier = 0.5f;
+		lunge.slowDuration = 4f;
+		lunge.slowImage = Blank("Slow");
+
+		GainCardDefinition cleave = GainCard(5, "Cleave", 2, 3);
+		cleave.crippledDamageMultiplier = 0.5f;
+		cleave.crippledDuration = 4f;
+		cleave.crippledImage = Blank("Crippled");
+
+		GainCardDefinition smite = GainCard(6, "Smite", 3, 4);
+		smite.dotID = 0;
+		smite.dotDamagePerTick = 1;
+		smite.dotTickDuration = 1f;
+		smite.dotDuration = 3f;
+		smite.dotImage = Blank("Drain");
+		smite.dotHealsPlayer = true;
+		smite.dotHealAmount = 2;
+
+		GainCards = new GainCardDefinition[] { strike, jab, slash, lunge, cleave, smite };
 
 		Quests = new QuestDefinition[] {
-			Quest(1, "The Goblin Camp", "Drive the goblins out of the valley.", 101, "Goblin Camp", GoblinCamp),
-			Quest(2, "The Spider Cave", "Clear the cave of its queen and her brood.", 201, "Spider Cave", SpiderCave),
+			Quest(1, "The Goblin Camp", "Drive the goblins out of the valley.", 101, "Goblin Camp",
+				"A shaman and an orc warlord rule three goblins here.", GoblinCamp),
+			Quest(2, "The Spider Cave", "Clear the cave of its queen and her brood.", 201, "Spider Cave",
+				"The spider queen, a fire imp and a goblin hold the cave.", SpiderCave),
 		};
 	}
 
@@ -86,7 +117,7 @@ public static class GameData
 	}
 
 	// A quest whose final encounter card is a battle against the pack.
-	static QuestDefinition Quest(int number, string name, string description, int finalCardId, string finalCardName, EnemyPack pack)
+	static QuestDefinition Quest(int number, string name, string description, int finalCardId, string finalCardName, string finalCardDescription, EnemyPack pack)
 	{
 		EncounterResponseAction battle = ScriptableObject.CreateInstance<EncounterResponseAction>();
 		battle.battleAction = true;
@@ -96,6 +127,7 @@ public static class GameData
 		EncounterCardDefinition finalCard = ScriptableObject.CreateInstance<EncounterCardDefinition>();
 		finalCard.id = finalCardId;
 		finalCard.name = finalCardName;
+		finalCard.infoDescription = finalCardDescription;
 		finalCard.action = battle;
 
 		QuestDefinition quest = ScriptableObject.CreateInstance<QuestDefinition>();

@@ -14,7 +14,7 @@ public static partial class MainMenuScene
 		GameObject quests = Make("Quests", canvas);
 		foreach (QuestDefinition quest in GameData.Quests)
 		{
-			Button button = MakeButton("Quest" + quest.questNumber + "Button", quests, "Quest " + quest.questNumber + ": " + quest.name,
+			Button button = TapButton("Quest" + quest.questNumber + "Button", quests, "Quest " + quest.questNumber + ": " + quest.name,
 				() => Player.Adventure.StartQuest(quest));
 			Demo_LoadScene loader = button.gameObject.AddComponent<Demo_LoadScene>();
 			loader.scene = "Battle";

@@ -179,13 +179,13 @@ public static partial class MainMenuScene
 		panel.codeInput = Make("CodeInput", panel.panel, typeof(Image), typeof(InputField)).GetComponent<InputField>();
 		panel.codeInput.onValueChanged.AddListener(panel.RefreshRedeemer);
 
-		panel.redeemButton = MakeButton("RedeemButton", panel.panel, "Redeem", panel.RedeemTapped);
+		panel.redeemButton = TapButton("RedeemButton", panel.panel, "Redeem", panel.RedeemTapped);
 		panel.redeemButton.interactable = false;
 
 		panel.redeeemResultText = Label("Result", panel.panel);
 		panel.redeeemResultGO = Hidden(panel.redeeemResultText.gameObject);
 
-		MakeButton("CloseButton", panel.panel, "Close", panel.Hide);
+		TapButton("CloseButton", panel.panel, "Close", panel.Hide, true);
 
 		panel.OnCodeReward.AddListener(mmManager.CodeRewarded);
 		return panel;
@@ -196,8 +196,8 @@ public static partial class MainMenuScene
 	{
 		TabsManager tabs = Make<TabsManager>("Settings", canvas);
 
-		MakeButton("SocialTabButton", tabs.gameObject, "Social", () => tabs.ShowTab(0));
-		MakeButton("CodeTabButton", tabs.gameObject, "Code", () => tabs.ShowTab(1));
+		TapButton("SocialTabButton", tabs.gameObject, "Social", () => tabs.ShowTab(0));
+		TapButton("CodeTabButton", tabs.gameObject, "Code", () => tabs.ShowTab(1));
 
 		Tab socialTab = Make<Tab>("SocialTab", tabs.gameObject);
 		SocialLink("TwitterButton", socialTab.gameObject, "Twitter").twitter = true;
@@ -208,7 +208,7 @@ public static partial class MainMenuScene
 		SocialLink("PatreonButton", socialTab.gameObject, "Patreon").patreon = true;
 
 		Tab codeTab = Make<Tab>("CodeTab", tabs.gameObject);
-		MakeButton("RedeemCodeButton", codeTab.gameObject, "Redeem a code", codeRedeemerPanel.Show);
+		TapButton("RedeemCodeButton", codeTab.gameObject, "Redeem a code", codeRedeemerPanel.Show);
 
 		foreach (Tab tab in new[] { socialTab, codeTab })
 		{
@@ -222,7 +222,7 @@ public static partial class MainMenuScene
 	// A button with a SocialButton that follows one link (the caller picks which).
 	static SocialButton SocialLink(string name, GameObject parent, string caption)
 	{
-		Button button = MakeButton(name, parent, caption, null);
+		Button button = TapButton(name, parent, caption, null);
 		SocialButton social = button.gameObject.AddComponent<SocialButton>();
 		social.twitter = false;
 		button.onClick.AddListener(social.Tapped);
@@ -238,25 +238,25 @@ public static partial class MainMenuScene
 		panel.gameIcon = Make<Image>("Icon", panel.gamePanel);
 		panel.gameName = Label("Name", panel.gamePanel);
 		panel.gameDescription = Label("Description", panel.gamePanel);
-		Button gameLink = MakeButton("LinkButton", panel.gamePanel, null, panel.NewGameLinkTapped);
+		Button gameLink = TapButton("LinkButton", panel.gamePanel, null, panel.NewGameLinkTapped);
 		panel.gameLinkButtonText = Label("Text", gameLink.gameObject);
 		panel.gameLinkRewardGO = Make("Reward", gameLink.gameObject, typeof(Image));
 		panel.gameLinkRewardText = Label("Price", panel.gameLinkRewardGO);
-		MakeButton("CancelButton", panel.gamePanel, "Later", panel.NewGameCancelTapped);
+		TapButton("CancelButton", panel.gamePanel, "Later", panel.NewGameCancelTapped, true);
 
 		panel.messagePanel = Hidden(Make("MessagePanel", panel.gameObject, typeof(Image)));
 		panel.messageSubject = Label("Subject", panel.messagePanel);
 		panel.messageBody = Label("Body", panel.messagePanel);
-		Button messageLink = MakeButton("LinkButton", panel.messagePanel, null, panel.MessageLinkTapped);
+		Button messageLink = TapButton("LinkButton", panel.messagePanel, null, panel.MessageLinkTapped);
 		panel.messageLinkButton = messageLink.gameObject;
 		panel.messageLinkButtonText = Label("Text", messageLink.gameObject);
 		panel.messageLinkButtonReward = Make("Reward", messageLink.gameObject, typeof(Image));
 		panel.messageLinkButtonRewardPrice = Label("Price", panel.messageLinkButtonReward);
-		Button gotIt = MakeButton("GotItButton", panel.messagePanel, "Got it", panel.MessageGotItTapped);
+		Button gotIt = TapButton("GotItButton", panel.messagePanel, "Got it", panel.MessageGotItTapped);
 		panel.messageGotItButton = gotIt.gameObject;
 		panel.messageGotItButtonReward = Make("Reward", gotIt.gameObject, typeof(Image));
 		panel.messageGotItButtonRewardPrice = Label("Price", panel.messageGotItButtonReward);
-		panel.messageCancelButton = MakeButton("CancelButton", panel.messagePanel, "Later", panel.MessageCancelTapped).gameObject;
+		panel.messageCancelButton = TapButton("CancelButton", panel.messagePanel, "Later", panel.MessageCancelTapped, true).gameObject;
 
 		panel.OnReward.AddListener(mmManager.SocialRewarded);
 	}

@@ -80,12 +80,10 @@ public static partial class MainMenuScene
 		mmManager.cardScreen = cardScreen;
 
 		GameObject encounterCards = Make("EncounterCards", canvas);
-		foreach (QuestDefinition quest in GameData.Quests)
-		{
-			EncounterCardPreview preview = EncounterCardPreview("Quest" + quest.questNumber + "FinalCard", encounterCards);
-			preview.Definition = quest.finalEncounterCard;
-			preview.Encountered = Player.Quests.IsEncounterCardKnownAboutInQuest(quest.questNumber, quest.finalEncounterCard.id);
-		}
+		mmManager.quests = GameData.Quests;
+		mmManager.finalEncounterCardPreviews = new EncounterCardPreview[GameData.Quests.Length];
+		for (int i = 0; i < GameData.Quests.Length; i++)
+			mmManager.finalEncounterCardPreviews[i] = EncounterCardPreview("Quest" + GameData.Quests[i].questNumber + "FinalCard", encounterCards);
 	}
 
 	// The player's cards, profile and stats, on the Player that the battle part keeps (once).

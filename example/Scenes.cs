@@ -79,6 +79,14 @@ public static partial class Scenes
 		return button;
 	}
 
+	// A blank placeholder image.
+	public static Sprite Blank(string name)
+	{
+		Sprite sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), new Vector2(0.5f, 0.5f));
+		sprite.name = name;
+		return sprite;
+	}
+
 	// An inactive GameObject (a panel that the game shows when needed).
 	public static GameObject Hidden(GameObject go)
 	{

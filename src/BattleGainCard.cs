@@ -43,7 +43,20 @@ public class BattleGainCard : MonoBehaviour
             return;
 
         BattleManager.Instance.manaManager.SpendMana(Definition.manaCost);
-        enemy.GotHit(Definition.damage);
+        bool crit = UnityEngine.Random.value < Definition.critChance;
+        enemy.GotHit(Definition.damage, crit);
+        if (Definition.stunDuration > 0f)
+            enemy.ActivateStun(Definition.stunDuration, Definition.stunImage);
+        if (Definition.slowDuration > 0f)
+            enemy.ActivateSlow(Definition.slowSpeedMultiplier, Definition.slowDuration, Definition.slowImage);
+        if (Definition.crippledDuration > 0f)
+            enemy.ActivateCrippled(Definition.crippledDamageMultiplier, Definition.crippledDuration, Definition.crippledImage);
+        if (Definition.dotDuration > 0f && Definition.dotStackable)
+            enemy.ActivateStackableDOT(Definition.dotDamagePerTick, Definition.dotTickDuration, Definition.dotDuration, Definition.dotImage,
+                Definition.dotHealsPlayer, Definition.dotHealAmount, Definition.dotCritChance);
+        else if (Definition.dotDuration > 0f)
+            enemy.ActivateNonstackableDOT(Definition.dotID, Definition.dotDamagePerTick, Definition.dotTickDuration, Definition.dotDuration, Definition.dotImage,
+                Definition.dotHealsPlayer, Definition.dotHealAmount, Definition.dotCritChance);
         if (CardWasPlayed != null)
             CardWasPlayed(this);
     }

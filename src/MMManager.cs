@@ -9,6 +9,8 @@ public class MMManager : MonoBehaviour {
 
 	public ShopScreen shopScreen;
 	public CardScreen cardScreen;
+	public QuestDefinition[] quests;
+	public EncounterCardPreview[] finalEncounterCardPreviews; // one a quest, in the order of quests
 
 	public event Action<int> PlayerJustDiedOnQuestEvent;
 	public event Action<int> PlayerFinishedQuestEvent;
@@ -19,7 +21,16 @@ public class MMManager : MonoBehaviour {
 
 	void Start () {
 		Lantelin.Social.Server.CheckNewData ();
+		ShowFinalEncounterCards ();
 		StartCoroutine (RaiseQuestEndEvents ());
+	}
+
+	// A final encounter card is shown as encountered once it is known in its quest.
+	void ShowFinalEncounterCards () {
+		for (int i = 0; i < quests.Length; i++) {
+			finalEncounterCardPreviews [i].Definition = quests [i].finalEncounterCard;
+			finalEncounterCardPreviews [i].Encountered = Player.Quests.IsEncounterCardKnownAboutInQuest (quests [i].questNumber, quests [i].finalEncounterCard.id);
+		}
 	}
 
 	// Tells how the adventure that led back here ended, one frame later, once every object of the scene has run its Start.

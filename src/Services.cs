@@ -7,7 +7,11 @@ public static class Services {
 
 	public class Clock {
 		public bool Pause { get; set; }
-		public float Speed { get; set; } = 1f;
+		public float Speed { get; set; }
+
+		public Clock () {
+			Speed = 1f;
+		}
 
 		// This frame's time in this clock: 0 while paused, else Time.deltaTime times Speed.
 		public float tpf {

@@ -36,6 +36,7 @@ public class MainMenuTests : EngineTest
 		return Text(Code + "Result");
 	}
 
+	// The gold and the redeemed code are saved: a later run shows the gold and refuses that code, not another.
 	[Fact]
 	public void RedeemedCodeGrantsItsGoldOnce()
 	{
@@ -43,8 +44,14 @@ public class MainMenuTests : EngineTest
 		Assert.Equal("100", Text(Gold));
 		Assert.Equal("Success! 500 gold to welcome you!", Redeem("WELCOME"));
 		Assert.Equal("600", Text(Gold));
+		Host.Reset();
+		Host.SetPlayerPrefsPath(prefsPath);
+		Load();
+		Assert.Equal("600", Text(Gold));
 		Assert.Equal("Code already redeemed", Redeem("welcome"));
 		Assert.Equal("600", Text(Gold));
+		Assert.Equal("Success! 25 gems for you!", Redeem("gems25"));
+		Assert.Equal(("600", "35"), (Text(Gold), Text(Gems)));
 	}
 
 	[Fact]
@@ -61,21 +68,16 @@ public class MainMenuTests : EngineTest
 		Assert.Equal("40", Text(Gems));
 	}
 
-	// What was saved shows on a new load, and a followed game gives way to the app's message.
+	// A followed game is not shown again: in a later run it gives way to the app's message.
 	[Fact]
-	public void SavedStateShowsWhenTheSceneLoadsAnew()
+	public void FollowedGameGivesWayToTheAppsMessage()
 	{
 		Load();
-		Redeem("WELCOME");
 		Click(Game + "/LinkButton");
-		Host.LoadScene("MainMenu");
-		Host.Run(0.5f);
-		Assert.Equal(("600", "40"), (Text(Gold), Text(Gems)));
-
 		Host.Reset();
 		Host.SetPlayerPrefsPath(prefsPath);
 		Load();
-		Assert.Equal(("600", "40"), (Text(Gold), Text(Gems)));
+		Assert.Equal("40", Text(Gems));
 		Assert.False(Shown(Game));
 		Assert.True(Shown(Message));
 		Assert.Equal(("Thank you for playing!", "30"), (Text(Message + "/Subject"), Text(Message + "/GotItButton/Reward/Price")));

@@ -10,11 +10,14 @@ namespace BrivaVia
 
 		private ObscuredInt currentReward = 0;
 		private ObscuredInt lastRewardClaimed = -1;
+		private bool initialized;
 
 		public int CurrentReward
 		{
 			get
 			{
+				Initialize();
+
 				return currentReward;
 			}
 
@@ -41,6 +44,15 @@ namespace BrivaVia
 		public event System.Action CurrentRewardClaimedEvent;
 		public event System.Action CurrentRewardChangedEvent;
 		
+
+		private void Initialize()
+		{
+			if (!initialized)
+			{
+				initialized = true;
+				Load();
+			}
+		}
 
 		public void SetNextDay()
 		{
@@ -71,6 +83,8 @@ namespace BrivaVia
 
 		public bool IsRewardClaimed(int rewardIndex)
 		{
+			Initialize();
+
 			return rewardIndex <= lastRewardClaimed;
 		}
 
@@ -83,6 +97,19 @@ namespace BrivaVia
 		{
 			Lantelin.Saver.Lantelin.Save<int>(CurrentReward, "DailyRewardPath.currentReward");
 			Lantelin.Saver.Lantelin.Save<int>(lastRewardClaimed, "DailyRewardPath.lastRewardClaimed");
+		}
+
+		private void Load()
+		{
+			if (Lantelin.Saver.Lantelin.Exists("DailyRewardPath.currentReward"))
+			{
+				currentReward = Lantelin.Saver.Lantelin.Load<int>("DailyRewardPath.currentReward");
+			}
+
+			if (Lantelin.Saver.Lantelin.Exists("DailyRewardPath.lastRewardClaimed"))
+			{
+				lastRewardClaimed = Lantelin.Saver.Lantelin.Load<int>("DailyRewardPath.lastRewardClaimed");
+			}
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Apex Utility AI: Apex.AI.IAIContext, and AIManager.ExecuteAI(Guid, IAIContext), which runs the
-// AI registered under that id. The game's own AI classes register themselves with AIManager.Register.
+// AI registered under that id. AIManager.Register is the host's side, standing for the editor's AI assets: the
+// example registers the game's two AIs under AINameMap's ids.
 using System;
 using System.Collections.Generic;
 

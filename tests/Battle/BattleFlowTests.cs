@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityStandIn;
 using Xunit;
@@ -25,16 +24,15 @@ namespace BattleTests
 		public void PlayingACardSpendsItsManaHitsItsTargetAndDealsTheNextCard()
 		{
 			Fight("...GG...");
-			BattleGainCard card = Card(0);
-			GainCardDefinition played = card.Definition, next = BattleManager.Instance.dealer.NextCardDef;
+			GainCardDefinition next = BattleManager.Instance.dealer.NextCardDef;
 			Assert.Equal(next.name, Text("Canvas/NextCardPreview/Card/Name"));
-			card.PlayOnEnemy(E(3)); // back row, no one before it
-			Assert.Equal(("" + (5 - played.manaCost), "" + Math.Max(0, 6 - played.damage)), (Text("Canvas/Mana/ManaIcon/Text"), Hp(3)));
-			Assert.True(card.gameObject.activeSelf);
+			Play("Lunge", 3); // 2 mana, 3 damage; back row, no one before it
+			Assert.Equal(("3", "3"), (Text("Canvas/Mana/ManaIcon/Text"), Hp(3)));
+			Assert.True(Card(0).gameObject.activeSelf);
 			Assert.Equal(next.name, Text("Canvas/CardHolder/Card0/Name"));
 			Assert.NotEqual(next.name, Text("Canvas/NextCardPreview/Card/Name"));
 			Host.Run(2.1f);
-			Assert.Equal("" + (6 - played.manaCost), Text("Canvas/Mana/ManaIcon/Text"));
+			Assert.Equal("4", Text("Canvas/Mana/ManaIcon/Text"));
 		}
 
 		// Bless and curse show on the avatar's icons while they last, with a popup for a positive change only.

@@ -48,6 +48,13 @@ namespace BattleTests
 
 		protected static BattleGainCard Card(int i) { return Host.Find("Canvas/CardHolder/Card" + i).GetComponent<BattleGainCard>(); }
 
+		// Puts the game's card of that name into the hand's first slot and plays it on the slot's enemy.
+		protected static void Play(string card, int slot)
+		{
+			Card(0).Definition = GameData.GainCards.First(c => c.name == card);
+			Card(0).PlayOnEnemy(E(slot));
+		}
+
 		protected static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
 		protected static string Hp(int slot) { return E(slot).hpText.text; }

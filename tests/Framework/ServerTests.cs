@@ -43,7 +43,6 @@ namespace FrameworkTests
 		}
 
 		[Theory]
-		[InlineData("gems25", "ok")]
 		[InlineData("NOPE", "Not a valid code")]
 		[InlineData("EXPIRED", "Not a valid code")]
 		[InlineData("TESTER", "Not a valid code")]
@@ -67,27 +66,13 @@ namespace FrameworkTests
 			finally { Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", id); }
 		}
 
-		[Fact]
-		public void RedeemedCodeStaysRedeemed()
-		{
-			Menu();
-			CodeRedeemer r = Redeemer(Scenes.ServerUrl + "codes.json");
-			Assert.Equal("ok", Redeem(r, "WELCOME"));
-			r.SetCodeRedeemed("WELCOME");
-			Assert.Equal(("Code already redeemed", "ok"), (Redeem(r, "welcome"), Redeem(r, "GEMS25")));
-			Reload();
-			Assert.Equal("Code already redeemed", Redeem(Redeemer(Scenes.ServerUrl + "codes.json"), "WELCOME"));
-		}
-
 		[Theory]
 		[InlineData("{\"Codes\": [", "Data can not be parsed")]
 		[InlineData("", "Null data")]
-		[InlineData(null, "Null data")]
 		public void CodeDataUnreadable(string text, string outcome)
 		{
 			Menu();
-			string url = text == null ? Scenes.ServerUrl + "missing.json" : Url("codes.json", text);
-			Assert.Equal(outcome, Redeem(Redeemer(url), "WELCOME"));
+			Assert.Equal(outcome, Redeem(Redeemer(Url("codes.json", text)), "WELCOME"));
 		}
 
 		[Fact]

@@ -161,9 +161,10 @@ namespace FrameworkTests
 		public void DailyRewardPathSavesItsState()
 		{
 			Menu();
-			L.SignUp.DailyRewardPath.ClaimCurrentReward(); L.SignUp.DailyRewardPath.SetNextDay(); L.SignUp.DailyRewardPath.ClaimCurrentReward();
+			L.SignUp.DailyRewardPath.ClaimCurrentReward(); L.SignUp.DailyRewardPath.SetNextDay();
 			Reload();
-			Assert.Equal((1, 1), (L.Saver.Lantelin.Load<int>("DailyRewardPath.currentReward"), L.Saver.Lantelin.Load<int>("DailyRewardPath.lastRewardClaimed")));
+			DailyRewardPath d = L.SignUp.DailyRewardPath;
+			Assert.Equal((1, true, false, true), (d.CurrentReward, d.IsRewardClaimed(0), d.IsRewardClaimed(1), d.IsRewardClaimable(1)));
 		}
 
 		[Fact]

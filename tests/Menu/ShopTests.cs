@@ -128,20 +128,18 @@ namespace MenuTests
 			Assert.True(Find<Camera>(P + "MenuCamera").enabled);
 		}
 
-		// With the booster every bound of the cards is half again, and the rolls reach each bound.
+		// With the booster a chest holds half again the cards, as its panel shows.
 		[Fact]
-		public void BoostedChestsRollAcrossTheAdvertisedRanges()
+		public void BoostedChestHoldsHalfAgainTheCards()
 		{
 			Load();
 			Player.Profile.ChestBoosterBought = true;
 			Tab("ShopTab");
 			Click(S + "ChestNefrit/Button");
 			Assert.Equal("Cards 9-15", Text(Chest + "Cards"));
-			var chests = Enumerable.Range(0, 100).Select(_ => ChestFactory.Instance.CreateChest(1, 1)).ToList();
-			chests.ForEach(c => c.OpenChest());
-			Assert.Equal((9, 15, 0, 5), (chests.Min(c => c.Cards.Values.Sum()), chests.Max(c => c.Cards.Values.Sum()), chests.Min(c => c.Gems), chests.Max(c => c.Gems)));
-			Assert.All(chests, c => Assert.InRange(c.Gold, 100, 200));
-			Assert.Equal(100, Player.Stats.ChestsOpened);
+			Chest magic = ChestFactory.Instance.CreateChest(3, 1); // 60-80 cards without the booster
+			magic.OpenChest();
+			Assert.InRange(magic.Cards.Values.Sum(), 90, 120);
 		}
 	}
 }

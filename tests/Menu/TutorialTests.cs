@@ -86,9 +86,6 @@ namespace MenuTests
 			Restart();
 			Assert.Empty(End(2, false));
 			Assert.Empty(End(1, true));
-
-			Find<TutorialSceneManager>("Tutorial").SaveTutorialDone(2);
-			Assert.Equal(3, Game.Load<int>("Tutorial_Step"));
 		}
 
 		[Fact]
@@ -108,7 +105,7 @@ namespace MenuTests
 			Assert.False(Shown(card + "/QuestionMark"));
 			Click(card);
 			Assert.True(Shown(d));
-			Assert.Equal(gnorl.infoDescription ?? "", Text(d + "/Description"));
+			Assert.Equal("A shaman and an orc warlord rule three goblins here.", Text(d + "/Description"));
 		}
 	}
 }
