@@ -51,12 +51,14 @@ public class BattleGainCard : MonoBehaviour
             enemy.ActivateSlow(Definition.slowSpeedMultiplier, Definition.slowDuration, Definition.slowImage);
         if (Definition.crippledDuration > 0f)
             enemy.ActivateCrippled(Definition.crippledDamageMultiplier, Definition.crippledDuration, Definition.crippledImage);
-        if (Definition.dotDuration > 0f && Definition.dotStackable)
-            enemy.ActivateStackableDOT(Definition.dotDamagePerTick, Definition.dotTickDuration, Definition.dotDuration, Definition.dotImage,
-                Definition.dotHealsPlayer, Definition.dotHealAmount, Definition.dotCritChance);
-        else if (Definition.dotDuration > 0f)
-            enemy.ActivateNonstackableDOT(Definition.dotID, Definition.dotDamagePerTick, Definition.dotTickDuration, Definition.dotDuration, Definition.dotImage,
-                Definition.dotHealsPlayer, Definition.dotHealAmount, Definition.dotCritChance);
+        if (Definition.dotDuration > 0f){
+            if (Definition.dotStackable)
+                enemy.ActivateStackableDOT(Definition.dotDamagePerTick, Definition.dotTickDuration, Definition.dotDuration, Definition.dotImage,
+                    Definition.dotHealsPlayer, Definition.dotHealAmount, Definition.dotCritChance);
+            else
+                enemy.ActivateNonstackableDOT(Definition.dotID, Definition.dotDamagePerTick, Definition.dotTickDuration, Definition.dotDuration, Definition.dotImage,
+                    Definition.dotHealsPlayer, Definition.dotHealAmount, Definition.dotCritChance);
+        }
         if (CardWasPlayed != null)
             CardWasPlayed(this);
     }

@@ -11,6 +11,9 @@ public class MainMenuTests : EngineTest
 
 	static void Load() { Scenes.RegisterAll(); Host.LoadScene("MainMenu"); Host.Run(0.5f); }
 
+	// A new run of the game over the same saved state.
+	void LoadInALaterRun() { Host.Reset(); Host.SetPlayerPrefsPath(prefsPath); Load(); }
+
 	// As the example's "click": only an active, interactable button.
 	static void Click(string path)
 	{
@@ -44,9 +47,7 @@ public class MainMenuTests : EngineTest
 		Assert.Equal("100", Text(Gold));
 		Assert.Equal("Success! 500 gold to welcome you!", Redeem("WELCOME"));
 		Assert.Equal("600", Text(Gold));
-		Host.Reset();
-		Host.SetPlayerPrefsPath(prefsPath);
-		Load();
+		LoadInALaterRun();
 		Assert.Equal("600", Text(Gold));
 		Assert.Equal("Code already redeemed", Redeem("welcome"));
 		Assert.Equal("600", Text(Gold));
@@ -74,9 +75,7 @@ public class MainMenuTests : EngineTest
 	{
 		Load();
 		Click(Game + "/LinkButton");
-		Host.Reset();
-		Host.SetPlayerPrefsPath(prefsPath);
-		Load();
+		LoadInALaterRun();
 		Assert.Equal("40", Text(Gems));
 		Assert.False(Shown(Game));
 		Assert.True(Shown(Message));
