@@ -35,7 +35,7 @@ public class ApplicationKiller : MonoBehaviour {
     }
     
     void ProcessLog(string logString, string stackTrace){
-    	if(IsUnexpectedError(logString, stackTrace)){
+    	if(!errorCamCreated && IsUnexpectedError(logString, stackTrace)){
     		CreateErrorCam();
     		StartCoroutine(KillApp(killAppDelay, logString+"\n"+stackTrace));
     	}

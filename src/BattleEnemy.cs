@@ -416,6 +416,7 @@ public class BattleEnemy : MonoBehaviour
 
 		if (AmCastingBloodlust) // if casting bloodlust, remove the effect from allies
 		{
+			AmCastingBloodlust = false;
 			foreach (BattleEnemy enemy in context.adjacent4Enemies) {
 				if (enemy != null) {
 					enemy.IsBeingCastBloodlustOn = false;

@@ -30,6 +30,8 @@ public class HurtAudio : MonoBehaviour {
             lastHpStep = hp / hpStepSize;
             audio.pitch = Random.Range(0.8f, 1.2f);
             audio.PlayOneShot(hurtClips[Random.Range(0, hurtClips.Length)]);
+        }else{
+            lastHpStep = hp / hpStepSize;
         }
     }
 }

@@ -10,7 +10,7 @@ public class ShopChestBooster : MonoBehaviour
     public AudioSource buyAudio;
 
 
-    void OnDisable()
+    void OnDestroy()
     {
         if (InAppMerchant.Instance != null)
         {

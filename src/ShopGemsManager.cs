@@ -31,7 +31,7 @@ public class ShopGemsManager : MonoBehaviour
 
     public event Action NoteworthyEvent;
 
-    void OnDisable()
+    void OnDestroy()
     {
         if (InAppMerchant.Instance != null)
         {

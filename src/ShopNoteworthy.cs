@@ -10,7 +10,7 @@ public class ShopNoteworthy : MonoBehaviour
         Refresh();
     }
     
-    void OnDisable()
+    void OnDestroy()
     {
         if (MMManager.Instance != null && MMManager.Instance.shopScreen != null)
         {

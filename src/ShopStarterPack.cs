@@ -56,7 +56,7 @@ public class ShopStarterPack : MonoBehaviour {
 	/// The handler is only added once the merchant is ready, but removing a handler that was never
 	/// added does nothing in C#.
 	/// </summary>
-	void OnDisable () {
+	void OnDestroy () {
 		if (InAppMerchant.Instance != null) {
 			InAppMerchant.Instance.StarterPackBoughtEvent -= StarterPackBought;
 		}
@@ -126,8 +126,18 @@ public class ShopStarterPack : MonoBehaviour {
 
 	private IEnumerator TimeRefreshCoroutine () {
 		while (true) {
-			// The cast truncates, so 90.7 seconds shows as 90. After the deadline the value goes
-			// negative, and the loop keeps running until Unity stops the coroutine.
+			// The cast truncates, so 90.7 seconds shows as 90. Once the deadline passes unbought, the
+			// offer is missed, as Init marks it.
+			if (!starterPackAlreadyBought && DateTime.Compare (DateTime.Now, starterPackEndTime) > 0) {
+				starterPackMissed = true;
+				Save ();
+				exItem.ToggleExpand (false);
+				IsNoteworthy = false;
+				if (NoteworthyEvent != null) {
+					NoteworthyEvent ();
+				}
+				yield break;
+			}
 			int remainingSeconds = (int) starterPackEndTime.Subtract (DateTime.Now).TotalSeconds;
 			timeLabel.text = Utils.GetFormattedTime_Hours (remainingSeconds);
 			yield return new WaitForSeconds(1f);
@@ -142,6 +152,10 @@ public class ShopStarterPack : MonoBehaviour {
 		exItem.ToggleExpand (false);
 		starterPackAlreadyBought = true;
 		Save ();
+		IsNoteworthy = false;
+		if (NoteworthyEvent != null) {
+			NoteworthyEvent ();
+		}
 	}
 
 	private void GrantStarterPack () {

@@ -145,9 +145,9 @@ public class Timer
 		public void RemapTime(float newTime){
 		
 		if(RealTime){
-			float temp = nextTime - timeToTime;
+			float temp = (nextTime - UnityEngine.Time.realtimeSinceStartup) / timeToTime;
 			timeToTime = newTime;
-			nextTime = temp + timeToTime;
+			nextTime = UnityEngine.Time.realtimeSinceStartup + temp * timeToTime;
 			while (nextTime <= UnityEngine.Time.realtimeSinceStartup) {
 				nextTime += timeToTime;
 			}

@@ -45,7 +45,7 @@ public class TutorialSceneManagerMM : MonoBehaviour {
 		MMManager.Instance.PlayerFinishedQuestEvent += PlayerFinishedQuest;
 	}
 
-	void OnDisable () {
+	void OnDestroy () {
 		// These null checks cover the case where the manager is destroyed first at teardown.
 		if (MMManager.Instance != null && MMManager.Instance.cardScreen != null) {
 			MMManager.Instance.cardScreen.CardScreenFocused -= CardScreenFocused;

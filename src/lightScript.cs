@@ -18,9 +18,9 @@ public class lightScript : MonoBehaviour {
 	void Update () {
 		if(Impact == true)
 		{
-			// Sqr is 49, so each frame subtracts 0.0049 / deltaTime: about 0.29 at 60 fps,
-			// reaching zero in roughly 24 frames.
-			gameObject.GetComponent<Light>().intensity -= 1 / Time.deltaTime * Sqr * 0.0001f;
+			// Sqr is 49, so each second subtracts 0.0049 * 3600: about 0.29 a frame at 60 fps,
+			// reaching zero in roughly 24 frames (0.4 s) at any frame rate.
+			gameObject.GetComponent<Light>().intensity -= Time.deltaTime * 3600 * Sqr * 0.0001f;
 			if(gameObject.GetComponent<Light>().intensity <= 0)
 			{
 				Destroy(gameObject); 

@@ -18,9 +18,9 @@ public class lightScriptLong : MonoBehaviour {
 	void Update () {
 		if(Impact == true)
 		{
-			// Sqr is 25, so each frame subtracts 0.00125 / deltaTime: about 0.075 at 60 fps,
-			// reaching zero in roughly 67 frames.
-			gameObject.GetComponent<Light>().intensity -= 1 / Time.deltaTime * Sqr * 0.00005f;
+			// Sqr is 25, so each second subtracts 0.00125 * 3600: about 0.075 a frame at 60 fps,
+			// reaching zero in roughly 67 frames (1.1 s) at any frame rate.
+			gameObject.GetComponent<Light>().intensity -= Time.deltaTime * 3600 * Sqr * 0.00005f;
 			if(gameObject.GetComponent<Light>().intensity <= 0)
 			{
 				Destroy(gameObject); 

@@ -8,7 +8,7 @@ namespace BrivaVia
 {
 	public class CodeRedeemer : MonoBehaviour
 	{
-		public string url = "http://www.gamestudio.example/Lantelin/Codes/codes_DungeonLoot.txt";
+		public string url = "https://www.gamestudio.example/Lantelin/Codes/codes_DungeonLoot.txt";
 
 		private CodeRedeemer.RedeemableCodeData[] allCodesData;
 		private bool redeemedCodesLoaded;
@@ -203,7 +203,7 @@ namespace BrivaVia
 			return "Android";
 #elif (UNITY_IOS || UNITY_IPHONE) && !(UNITY_EDITOR || RPTEST_IOS)
 			return "iOS";
-#elif UNITY_EDITOR || RPTEST_STANDALONE
+#else
 			return "Standalone";
 #endif
 		}

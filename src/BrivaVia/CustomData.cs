@@ -8,7 +8,7 @@ namespace BrivaVia
 {
 	public class CustomData : MonoBehaviour
 	{
-		public string customDataUrl = "http://www.gamestudio.example/Lantelin/CustomData/customData_DungeonLoot.txt";
+		public string customDataUrl = "https://www.gamestudio.example/Lantelin/CustomData/customData_DungeonLoot.txt";
 
 		private CustomData.CustomDataData data;
 		private bool loadingCustomData = true;

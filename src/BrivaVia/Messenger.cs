@@ -7,7 +7,7 @@ namespace BrivaVia
 {
 	public class Messenger : MonoBehaviour {
 	
-		public string messageUrl = "http://www.studio.example/Messaging/message_all.txt";
+		public string messageUrl = "https://www.studio.example/Messaging/message_all.txt";
 		
 		private MessageData data;
 		

@@ -9,7 +9,7 @@ namespace BrivaVia
 	
 		public string gameID = "DL";
 		
-		public string masterUrl = "http://www.studio.example/NewGame/master.txt";
+		public string masterUrl = "https://www.studio.example/NewGame/master.txt";
 	
 		private NewGameData data;
 		

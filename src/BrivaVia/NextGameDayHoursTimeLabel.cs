@@ -18,7 +18,10 @@ namespace BrivaVia
 			done = false;
 			gameDayToShow = GetGameDayToShow();
 
-			StartCoroutine(RefreshCoroutine());
+			if (gameDayToShow != null)
+			{
+				StartCoroutine(RefreshCoroutine());
+			}
 		}
 
 		void OnDisable()

@@ -101,7 +101,8 @@ namespace BrivaVia {
 		/// </summary>
 		public void StartCountDown(){
 			nextActionDateTime = DateTime.Now.Add(actionTimeSpan);
-			IsRunning = true;
+			isRunning = true;
+			Save();
 		}
 		
 		/// <summary>

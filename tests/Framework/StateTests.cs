@@ -65,6 +65,12 @@ namespace FrameworkTests
 			Reload();
 			Assert.Equal(0, L.Energy.Food.CurrentAmount);
 			Assert.InRange(L.Energy.Food.SecondsToReplenish, 590, 599);
+			// a running timer started again keeps its new time
+			L.Saver.Lantelin.Save(DateTime.Now.AddSeconds(100).ToBinary(), "Timer.TimerAction.Energy.Food.nextActionDateTime");
+			Reload();
+			L.Timer.StartTimer(L.Timer.GetTimer("Energy.Food"));
+			Reload();
+			Assert.InRange(L.Energy.Food.SecondsToReplenish, 590, 599);
 		}
 
 		[Fact]

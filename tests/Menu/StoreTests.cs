@@ -41,6 +41,8 @@ namespace MenuTests
 		public void APayingStoreGrantsGemsBoosterAndStarterPack()
 		{
 			Eligible();
+			Host.Find("Canvas/Screens/ShopScreen").SetActive(false);
+			Host.Find("Canvas/Screens/ShopScreen").SetActive(true);
 			StoreHook.Store = this;
 			pays = true;
 			for (int i = 0; i < 6; i++)

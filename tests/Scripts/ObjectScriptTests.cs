@@ -167,8 +167,9 @@ namespace ScriptTests
 			}
 		}
 
-		// The drop per frame is proportional to 1/deltaTime: at 60 fps 0.294 (7 -> 0 in 24 frames) and 0.075 (5 -> 0 in 67).
-		[Theory, InlineData(typeof(lightScript), 6.706f, 24), InlineData(typeof(lightScriptLong), 4.925f, 67)]
+		// The drop follows time: 0.294 and 0.075 a frame at 60 fps (7 -> 0 in 0.4 s, 5 -> 0 in 1.1 s); after one such
+		// frame, frames at 30 fps end it as soon (12 and 33 more).
+		[Theory, InlineData(typeof(lightScript), 6.706f, 13), InlineData(typeof(lightScriptLong), 4.925f, 34)]
 		public void Lights_FadeFromTheirStartAndDestroyThemselvesAtZero(Type type, float afterFirst, int frames)
 		{
 			Light l = null;
@@ -181,9 +182,9 @@ namespace ScriptTests
 			Host.Step(1f / 60);
 			Assert.Equal(afterFirst, l.intensity, 3);
 			for (int i = 2; i < frames; i++)
-				Host.Step(1f / 60);
+				Host.Step(1f / 30);
 			Assert.True(go);
-			Host.Step(1f / 60);
+			Host.Step(1f / 30);
 			Assert.False(go);
 		}
 

@@ -112,6 +112,11 @@ namespace ScriptTests
 			Thread.Sleep(150);
 			t.Update(0f);
 			Assert.Equal(1, fired);
+			// a quarter elapsed -> remapped to double keeps three quarters of the new time left
+			t.Time = 1f;
+			Thread.Sleep(250);
+			t.RemapTime(2f);
+			Assert.InRange(t.RemainingTime, 1.3f, 1.52f);
 		}
 	}
 }
