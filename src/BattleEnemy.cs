@@ -237,9 +237,9 @@ public class BattleEnemy : MonoBehaviour
 			if (crit) {
 				CritMiniLabel.Show (transform.parent);
 			}
-			float extraTime = crit ? 2 * duration : duration;
+			float stunDuration = crit ? 2 * duration : duration;
 			stunSpeedModifier = 0f;
-			StunRemainingSeconds = extraTime; 
+			StunRemainingSeconds = stunDuration; 
 			StunActive = true;
 
 			if (stunEffectIndex < 0) {

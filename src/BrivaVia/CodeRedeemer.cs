@@ -98,7 +98,7 @@ namespace BrivaVia
 					}
 
 					codeDataLoaded = true;
-					TryCheckCodeGate(codeToCheck);
+					TryToCheckCodeData(codeToCheck);
 				}
 				else
 				{
@@ -119,7 +119,7 @@ namespace BrivaVia
 			}
 		}
 
-		private void TryCheckCodeGate(string code)
+		private void TryToCheckCodeData(string code)
 		{
 			if (codeDataLoaded && redeemedCodesLoaded)
 			{
@@ -254,7 +254,7 @@ namespace BrivaVia
 			}
 
 			redeemedCodesLoaded = true;
-			TryCheckCodeGate(codeToCheck);
+			TryToCheckCodeData(codeToCheck);
 		}
 		#endregion
 		

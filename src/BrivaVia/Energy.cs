@@ -100,8 +100,8 @@ namespace BrivaVia
 
 		private void EnergyReplenished(int readyCount)
 		{
-			int amoun = Mathf.Min(readyCount, MaxAmount - CurrentAmount);
-			CurrentAmount += amoun;
+			int amount = Mathf.Min(readyCount, MaxAmount - CurrentAmount);
+			CurrentAmount += amount;
 		}
 
 		private void Save()

@@ -200,10 +200,10 @@ namespace BrivaVia
 		
 		private void Load(){
 			
-			string url = "Social.Messanger." + gameObject.name + ".lastResolvedVersion";
+			string tag = "Social.Messanger." + gameObject.name + ".lastResolvedVersion";
 			
-			if (Lantelin.Saver.Lantelin.Exists (url)) {
-				lastResolvedVersion = Lantelin.Saver.Lantelin.Load<int>(url);
+			if (Lantelin.Saver.Lantelin.Exists (tag)) {
+				lastResolvedVersion = Lantelin.Saver.Lantelin.Load<int>(tag);
 			}
 			
 			lastResolvedVersionLoaded = true;
