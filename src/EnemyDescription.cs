@@ -71,7 +71,7 @@ public class EnemyDescription : MonoBehaviour {
         FillEnemyTypes();
         float y = 0f;
         foreach (EnemyDefinition enemyDef in enemyTypes){
-            EnemyInfo newEnemyInfo = (EnemyInfo)Instantiate(enemyInfoPrefab);
+            EnemyInfo newEnemyInfo = Instantiate(enemyInfoPrefab);
             newEnemyInfo.Definition = enemyDef;
             newEnemyInfo.transform.SetParent(container.transform);
             newEnemyInfo.transform.localPosition = new Vector3(y, 0f, 0f);

@@ -61,7 +61,7 @@ public class ShopChestPanel : MonoBehaviour
             currencyAudio.Play();
             buyAudio.Play();
 
-            Chest chest = ChestFactory.Instance.CreateChest(definition.id, (int)Player.Quests.HighestQuestNumber);
+            Chest chest = ChestFactory.Instance.CreateChest(definition.id, Player.Quests.HighestQuestNumber);
             chest.OpenChest();
             OverPanels.ChestRewardScreen.Show(chest);
 
