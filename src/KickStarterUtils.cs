@@ -52,8 +52,7 @@ public class KickStarterUtils
 	{
 		var A = Enum.GetValues(typeof(T));
 		// Integer Range excludes the upper bound, so every drawn value is a valid index into A.
-		T V = (T)A.GetValue(UnityEngine.Random.Range(0,A.Length));
-		return V;
+		return (T)A.GetValue(UnityEngine.Random.Range(0,A.Length));
 	}
 
 	/// <summary>

@@ -140,8 +140,7 @@ public class ShopGemsManager : MonoBehaviour
         
         Currency.Gems.Amount += finalAmount;
 
-        var pool = FastPoolManager.GetPool(7522, null, false);
-        var particle = pool.FastInstantiate<ParticleSystem>();
+        var particle = FastPoolManager.GetPool(7522, null, false).FastInstantiate<ParticleSystem>();
 
         particle.Play();
 

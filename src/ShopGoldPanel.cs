@@ -52,8 +52,7 @@ public class ShopGoldPanel : MonoBehaviour
             Currency.Gold.Amount += goldToGrant;
             Hide();
             
-            var toSpawn = FastPoolManager.GetPool(2123, null).FastInstantiate<ParticleSystem>();
-            toSpawn.Play();
+            FastPoolManager.GetPool(2123, null).FastInstantiate<ParticleSystem>().Play();
 
             currencyAudio.Play();
             buyAudio.Play();

@@ -41,12 +41,9 @@ namespace BrivaVia
 
 		private IEnumerator RefreshCoroutine()
 		{
-			int seconds;
-
 			while (!done)
 			{
-				seconds = gameDayToShow.GetSecondToNextGameDay();
-				text.text = Lantelin.Utils.GetFormattedTime_Hours(seconds);
+				text.text = Lantelin.Utils.GetFormattedTime_Hours(gameDayToShow.GetSecondToNextGameDay());
 
 				yield return new WaitForSeconds(1f);
 			}

@@ -59,8 +59,7 @@ namespace BrivaVia
             }
             else
             {
-                var deck = new RandomDeck(size, autoReshuffle);
-                return deck;
+                return new RandomDeck(size, autoReshuffle);
             }
         }
 
